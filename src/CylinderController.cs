@@ -17,7 +17,7 @@ public class CylinderController : MonoBehaviour
     public GameObject TeleporTo;
     void Update()
     {
-        RaycastHit hitListen = Physics.Raycast(transform.position, Vector3.up * 10);
+        RaycastHit hitListen = Physics.Raycast(transform.position, transform.position + Vector3.up * 10);
         if (hitListen.hasHit)
         {
             if (hitListen.rigidbody.gameObject.GetComponent<CubeMovement>() != null)
