@@ -93,15 +93,16 @@ public class ButPause_scr : MonoBehaviour
         }
 
         // This check comes after the click handling in the same Update. A who_i 5 click therefore
-        // reaches f_set_music on the first frame whose deltaTime times 10 exceeds 0.1, and
-        // start_timer then drops to 0 so the call happens once.
+        // reaches f_set_music once deltaTime times 10, summed over the frames since the click,
+        // exceeds 0.1; start_timer and timer_ then drop to 0 so the call happens once.
         if(start_timer == 1)
         {
-            timer_ = Time.deltaTime * 10;
+            timer_ += Time.deltaTime * 10;
             if(timer_ > 0.1f)
             {
                 player_i.GetComponent<GameController>().f_set_music();
                 start_timer = 0;
+                timer_ = 0;
             }
         }
     }

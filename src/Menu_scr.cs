@@ -173,7 +173,7 @@ public class Menu_scr : MonoBehaviour
         }
         if (cur_level_contin == 7)
         {
-            SceneManager.LoadScene("Scenes/Level_5.scene");
+            SceneManager.LoadScene("Scenes/Level_6.scene");
         }
         if (cur_level_contin == 8)
         {

@@ -69,16 +69,16 @@ public class exitCube_scr : MonoBehaviour
                     {
                         gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x - Time.deltaTime * 14, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
                     }
-                    // This check also catches a block that starts below slide_, snapping it up to
-                    // slide_ in one frame instead of stepping.
+                    // This check also catches a block that starts below slide_, stepping it up
+                    // without passing slide_.
                     if (gameObject.transform.localPosition.x <= slide_)
                     {
-                        gameObject.transform.localPosition = new Vector3(slide_, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(Mathf.Min(gameObject.transform.localPosition.x + Time.deltaTime * 14, slide_), gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
                     }
                 }
 
                 // Mirror case for a positive target: the block steps up, and one that starts above
-                // slide_ is snapped down by the second check.
+                // slide_ is stepped down by the second check.
                 if (slide_ > 0)
                 {
                     if (gameObject.transform.localPosition.x < slide_)
@@ -87,7 +87,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.x >= slide_)
                     {
-                        gameObject.transform.localPosition = new Vector3(slide_, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(Mathf.Max(gameObject.transform.localPosition.x - Time.deltaTime * 14, slide_), gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
                     }
                 }
                 
@@ -105,7 +105,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.y <= slide_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, slide_, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, Mathf.Min(gameObject.transform.localPosition.y + Time.deltaTime * 14, slide_), gameObject.transform.localPosition.z);
                     }
                 }
                 if (slide_ > 0)
@@ -118,7 +118,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.y >= slide_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, slide_, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, Mathf.Max(gameObject.transform.localPosition.y - Time.deltaTime * 14, slide_), gameObject.transform.localPosition.z);
                     }
                 }
                 
@@ -136,7 +136,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.z <= slide_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, slide_);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, Mathf.Min(gameObject.transform.localPosition.z + Time.deltaTime * 14, slide_));
                     }
                     
                 }
@@ -148,7 +148,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.z >= slide_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, slide_);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, Mathf.Max(gameObject.transform.localPosition.z - Time.deltaTime * 14, slide_));
                     }
                 }
                 
@@ -162,7 +162,7 @@ public class exitCube_scr : MonoBehaviour
         {
             if (x_)
             {
-                // A negative point_ steps the block down and snaps it up if it is already below. A
+                // A negative point_ steps the block down and steps it up if it is already below. A
                 // positive point_ does the reverse, as in the near branch.
                 if (point_ < 0)
                 {
@@ -172,7 +172,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.x <= point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(point_, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(Mathf.Min(gameObject.transform.localPosition.x + Time.deltaTime * 14, point_), gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
                     }
                 }
 
@@ -186,7 +186,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.x >= point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(point_, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(Mathf.Max(gameObject.transform.localPosition.x - Time.deltaTime * 14, point_), gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
                     }
                 }
                 // With point_ at 0, the block steps toward zero from whichever side it is on, so
@@ -199,7 +199,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.x < point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x + Time.deltaTime * 14, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(Mathf.Min(gameObject.transform.localPosition.x + Time.deltaTime * 14, point_), gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
                     }
                     if (gameObject.transform.localPosition.x == point_)
                     {
@@ -221,7 +221,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.y <= point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, point_, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, Mathf.Min(gameObject.transform.localPosition.y + Time.deltaTime * 14, point_), gameObject.transform.localPosition.z);
                     }
                 }
                 if (point_ > 0)
@@ -232,7 +232,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.y >= point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, point_, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, Mathf.Max(gameObject.transform.localPosition.y - Time.deltaTime * 14, point_), gameObject.transform.localPosition.z);
                     }
                 }
                 if (point_ == 0)
@@ -243,7 +243,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.y < point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y + Time.deltaTime * 14, gameObject.transform.localPosition.z);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, Mathf.Min(gameObject.transform.localPosition.y + Time.deltaTime * 14, point_), gameObject.transform.localPosition.z);
                     }
                     if (gameObject.transform.localPosition.y == point_)
                     {
@@ -263,7 +263,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.z <= point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, point_);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, Mathf.Min(gameObject.transform.localPosition.z + Time.deltaTime * 14, point_));
                     }
                 }
                 if (point_ > 0)
@@ -274,7 +274,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.z >= point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, point_);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, Mathf.Max(gameObject.transform.localPosition.z - Time.deltaTime * 14, point_));
                     }
                 }
                 if (point_ == 0)
@@ -285,7 +285,7 @@ public class exitCube_scr : MonoBehaviour
                     }
                     if (gameObject.transform.localPosition.z < point_)
                     {
-                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z + Time.deltaTime * 14);
+                        gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, gameObject.transform.localPosition.y, Mathf.Min(gameObject.transform.localPosition.z + Time.deltaTime * 14, point_));
                     }
                     if (gameObject.transform.localPosition.z == point_)
                     {

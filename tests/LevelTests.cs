@@ -106,6 +106,13 @@ public class LevelTests : Play
         Click();
         Assert.Equal(1, PlayerPrefs.GetInt("status_music"));
         Assert.False(Find<AudioSource>("Music 1").isPlaying);
+        // At 200 frames a second the music button still acts, a few frames after the click.
+        for (int frame = 0; frame < 4; frame++)
+        {
+            Input.SetFrame(new ScanCode[0], frame == 0 ? new[] { 0 } : new int[0], new Vector2(0, 0));
+            Engine.Frame(0.005f);
+        }
+        Assert.Equal(0, PlayerPrefs.GetInt("status_music"));
 
         Run("look -500 0");
         Click();
@@ -307,6 +314,17 @@ public class LevelTests : Play
         Find("Red square").transform.position = new Vector3(-8, 0.1f, -10);
         Run("");
         Assert.Equal(0, Find<FirstPersonController>("Player").inDamageZone_);
+
+        // A second square far away leaves the near one's flag, and rising above the near one clears it.
+        Find("Red square").transform.position = new Vector3(0, 0.1f, -1);
+        GameObject far = new GameObject("Far square");
+        far.transform.position = new Vector3(-8, 0.1f, -10);
+        far.AddComponent<redSquad_scr>().player_ = Find("Player");
+        Run("");
+        Assert.Equal(1, Find<FirstPersonController>("Player").inDamageZone_);
+        Find("Red square").transform.position = new Vector3(0, 3.5f, -1);
+        Run("");
+        Assert.Equal(0, Find<FirstPersonController>("Player").inDamageZone_);
     }
 
     [Fact]
@@ -352,6 +370,21 @@ public class LevelTests : Play
         Assert.Equal(-1f, Find("Exit block").transform.localPosition.y);
         Run("W", 60);
         Assert.Equal(1f, Find("Exit block").transform.localPosition.y);
+
+        // Targets of one sign: the block steps toward them from either side, and ends at a zero point_.
+        exitCube_scr block = Find<exitCube_scr>("Exit block");
+        block.point_ = -1;
+        block.transform.localPosition = new Vector3(0, -3, 0);
+        Run("");
+        Assert.Equal(-3 + 14 * Host.FrameTime, block.transform.localPosition.y, 0.001f);
+        block.point_ = 0;
+        block.transform.localPosition = new Vector3(0, -0.9f, 0);
+        Run("", 5);
+        Assert.Equal(0f, block.transform.localPosition.y);
+        Run("S", 15);
+        block.transform.localPosition = new Vector3(0, -3, 0);
+        Run("");
+        Assert.Equal(-3 + 14 * Host.FrameTime, block.transform.localPosition.y, 0.001f);
     }
 
     [Fact]

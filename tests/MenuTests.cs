@@ -85,16 +85,18 @@ public class MenuTests : Play
         Assert.True(menu.pnl_loading.enabled);
     }
 
-    [Fact]
-    public void ContinueLoadsTheSavedLevel()
+    [Theory]
+    [InlineData(4, "Scenes/Level_3.scene")]
+    [InlineData(7, "Scenes/Level_6.scene")]
+    public void ContinueLoadsTheSavedLevel(int progress, string scene)
     {
-        Start(Menu, ("new_game", 1), ("cur_level_contin", 4));
+        Start(Menu, ("new_game", 1), ("cur_level_contin", progress));
         Run("look -100 0");
         Click();
         Run("look 0 -200");
         Run("MOUSE0");
-        Assert.Equal("Scenes/Level_3.scene", Host.scene);
-        Assert.Equal(5, Find<GameController>("Player").next_level);
+        Assert.Equal(scene, Host.scene);
+        Assert.Equal(progress + 1, Find<GameController>("Player").next_level);
     }
 
     [Fact]

@@ -99,5 +99,9 @@ namespace FalcoEngine
         {
             return value < min ? min : value > max ? max : value;
         }
+
+        public static float Min(float a, float b) => a < b ? a : b;
+
+        public static float Max(float a, float b) => a > b ? a : b;
     }
 }
