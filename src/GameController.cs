@@ -3,7 +3,6 @@ using FalcoEngine;
 public class GameController : MonoBehaviour
 {
     public GameObject LevelTextObj;
-    private Text LevelText;
     public GameObject Cube;
     private Vector3 CubeDefaultPos;
     public GameObject FinishCube;
@@ -50,9 +49,6 @@ public class GameController : MonoBehaviour
     public bool escapeForQuit = false;
     float rotationX = 0;
     float rotationY = 0;
-    float t_rotationX = 0;
-    float t_rotationY = 0;
-    Quaternion t_originalRotation = Quaternion.identity;
     Quaternion originalRotation = Quaternion.identity;
     public int Level = 1;
 
@@ -189,8 +185,7 @@ public class GameController : MonoBehaviour
         {
             if (Input.GetMouseButtonDown(0))
             {
-                float hight_ = gameObject.transform.position.y + 2.0f;
-                Vector3 pos_from = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                Vector3 pos_from = transform.position;
                 Vector3 pos_to = transform.position + gameObject.transform.forward * 1000f;
                 RaycastHit hit = Physics.Raycast(pos_from, pos_to);
                 if (hit.hasHit)
@@ -228,7 +223,7 @@ public class GameController : MonoBehaviour
             }
             if (Input.GetMouseButtonDown(1))
             {
-                Vector3 pos_from = new Vector3(transform.position.x, transform.position.y, transform.position.z);
+                Vector3 pos_from = transform.position;
                 Vector3 pos_to = transform.position + gameObject.transform.forward * 1000f;
                 RaycastHit hit = Physics.Raycast(pos_from, pos_to);
                 if (hit.hasHit)
