@@ -43,11 +43,6 @@ public class exitCheck_sacr : MonoBehaviour
     }
     public void F_door_reset()
     {
-        float cur_set_;
-
-        cur_set_ = door_clouse.transform.localPosition.z * 0 + 9;
-       
-
         colli.enabled = false;
 
         // Only the door's z changes; x and y keep their current local values.
