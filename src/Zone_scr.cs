@@ -17,8 +17,8 @@ public class Zone_scr : MonoBehaviour
 	private void Update()
 	{
 		// Find the distance to the GameObject.
-		float dist = Vector3.Distance(gameObject.transform.position, pl.transform.position);
-		if (dist < this.dist)
+		float dist_t = Vector3.Distance(gameObject.transform.position, pl.transform.position);
+		if (dist_t < dist)
 		{
 			zone_hide.enabled = false;
 			zone_unhide.enabled = true;
