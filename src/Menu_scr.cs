@@ -55,7 +55,7 @@ public class Menu_scr : MonoBehaviour
         if (new_game == 0)
         {
             new_game = 0;
-            PlayerPrefs.SetInt("new_game", 0);
+            PlayerPrefs.SetInt("new_game", new_game);
             cur_level_contin = 0;
             PlayerPrefs.SetInt("cur_level_contin", cur_level_contin);
         }
@@ -192,9 +192,9 @@ public class Menu_scr : MonoBehaviour
     {
 
         new_game = 1;
-        PlayerPrefs.SetInt("new_game", 1);
+        PlayerPrefs.SetInt("new_game", new_game);
         cur_level_contin = 1;
-        PlayerPrefs.SetInt("cur_level_contin", 1);
+        PlayerPrefs.SetInt("cur_level_contin", cur_level_contin);
         PlayerPrefs.Save();
         as_music_1.Stop();
         as_music_2.Stop();
@@ -300,7 +300,7 @@ public class Menu_scr : MonoBehaviour
             go_music_on.enabled = true;
             go_music_off.enabled = false;
 
-            PlayerPrefs.SetInt("status_music", 0);
+            PlayerPrefs.SetInt("status_music", status_music);
             PlayerPrefs.Save();
         }
         if (status_music == 1)
@@ -309,7 +309,7 @@ public class Menu_scr : MonoBehaviour
             as_music_2.Stop();
             go_music_on.enabled = false;
             go_music_off.enabled = true;
-            PlayerPrefs.SetInt("status_music", 1);
+            PlayerPrefs.SetInt("status_music", status_music);
             PlayerPrefs.Save();
         }
     }
@@ -328,7 +328,7 @@ public class Menu_scr : MonoBehaviour
             go_sfx_on.enabled = true;
             go_sfx_off.enabled = false;
 
-            PlayerPrefs.SetInt("status_sfx", 0);
+            PlayerPrefs.SetInt("status_sfx", status_sfx);
             PlayerPrefs.Save();
         }
         if (status_sfx == 1)
@@ -336,7 +336,7 @@ public class Menu_scr : MonoBehaviour
             as_sfx.Stop();
             go_sfx_on.enabled = false;
             go_sfx_off.enabled = true;
-            PlayerPrefs.SetInt("status_sfx", 1);
+            PlayerPrefs.SetInt("status_sfx", status_sfx);
             PlayerPrefs.Save();
         }
     }
